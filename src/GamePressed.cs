@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+using XLua;
+using UnityEngine.EventSystems;
+
+[RequireComponent(typeof(EventTrigger))]
+[Hotfix(HotfixFlag.Stateless)]
+public class GamePressed : MonoBehaviour {
+
+	void Start() {
+		// A Button must sit on this object; its EventTrigger receives the click entry.
+		Button btn = GetComponent<Button>();
+
+		EventTrigger trigger = btn.gameObject.GetComponent <EventTrigger>();
+		EventTrigger.Entry entry = new EventTrigger.Entry ();
+		entry.eventID = EventTriggerType.PointerClick;
+
+		UnityAction<BaseEventData> call = new UnityAction<BaseEventData>(M);
+		entry.callback = new EventTrigger.TriggerEvent ();
+		entry.callback.AddListener (call);
+
+		trigger.triggers.Add (entry);
+	}
+
+	void Update() {
+
+	}
+
+	void M(BaseEventData pointData)
+	{
+		// Reports the tap at the input module's mouse position, against the grandparent transform.
+		GameViews.Instance.AddFindError (transform.parent.parent, pointData.currentInputModule.input.mousePosition);
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using XLua;
+
+[Hotfix]
+public class ModleBtnType : MonoBehaviour {
+
+    // Use this for initialization
+    void Start() {
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+
+
+
+    /// <summary>
+    /// The children "pressed", "grey" and "lock" must exist, or Find returns null and this throws.
+    /// Types other than 1 to 3 change nothing.
+    /// </summary>
+    public void RefreshState(int type)
+    {
+        if (type == 1)//原状态
+        {
+            gameObject.transform.Find("pressed").gameObject.SetActive(false);
+            gameObject.transform.Find("grey").gameObject.SetActive(true);
+            gameObject.transform.Find("grey").localPosition = new Vector3(-15, 0, 0);
+        }
+        else if (type == 2)//钥匙状态
+        {
+            // Only "pressed" is shown; the other children keep their current state.
+            gameObject.transform.Find("pressed").gameObject.SetActive(true);
+        }
+        else if (type == 3)//开左锁状态
+        {
+            gameObject.transform.Find("pressed").gameObject.SetActive(false);
+            gameObject.transform.Find("lock").gameObject.SetActive(false);
+            gameObject.transform.Find("grey").gameObject.SetActive(true);
+            gameObject.transform.Find("grey").localPosition = new Vector3(3, 0, 0);
+        }
+    }
+}
