@@ -98,6 +98,7 @@ public class GameViews : LuaMonobehaviour
 
 		CreateGamePrefab(UserBaseInfoControl.Instance.getCurrentTheme(),m_GameModleType,UserBaseInfoControl.Instance.getCurrentLevel());
 		RefreshPropNum();
+		StartCoroutine(NoFindOut());
 	}
 	
 	public void ReadyGo()

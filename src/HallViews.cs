@@ -1,3 +1,4 @@
+using BestHTTP;
 using DG.Tweening;
 using Engine;
 using LitJson;
@@ -51,6 +52,12 @@ public class HallViews : LuaMonobehaviour
         }
     }
 
+    void Start()
+    {
+        startContinuSec();
+        ReStart();
+    }
+
     public void ReStart()
     {
         BackButtonContrils.type = 2;
@@ -75,6 +82,7 @@ public class HallViews : LuaMonobehaviour
         else
         {
             startData();
+            startLogin();
 
             if (AppConst.channel_type == 1)
             {
@@ -126,10 +134,25 @@ public class HallViews : LuaMonobehaviour
         public GoodDefine[] likeInfo;
     }
 
+    public void startLogin()
+    {
+        HTTPRequest request = new HTTPRequest(new Uri(AppConst.CheckUpdate_Url), HTTPMethods.Post, (req, response) =>
+        {
+            if (this != null && response != null && response.StatusCode == 200)
+            {
+                ControlsBase<UserBaseInfoControl>.Instance.setLikeInfo(new List<GoodDefine>(JsonUtility.FromJson<HttpLoginHead>(TextUtil.DataToData(response.DataAsText)).likeInfo));
+                InitLayoutGroup();
+            }
+        });
+        request.RawData = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(new ThemeViews.HttpLikeStatu { cmd = "2001", machineCode = SystemInfo.deviceUniqueIdentifier, appKey = AppConst.appKey }));
+        request.SetHeader("Content-Type", "application/json");
+        request.Send();
+    }
+
     public void startData()
     {
         // The counter only grows, so each equality branch below runs at most once. The first call
-        // leaves it at 2 (1, then bumped). The next call reaches 3, shows the notification prompt
+        // reads 1 and seeds the records. The third call reaches 3, shows the notification prompt
         // and leaves 4. Later calls go 5, 6, 7, and the 7 is bumped to 8.
         Util.Singleton<LocalDataManager>.Instance.setIntValue(LocalDataDefine.LOCAL_KEY_LOGINNUM, Util.Singleton<LocalDataManager>.Instance.getIntValue(LocalDataDefine.LOCAL_KEY_LOGINNUM) + 1);
         if (Util.Singleton<LocalDataManager>.Instance.getIntValue(LocalDataDefine.LOCAL_KEY_LOGINNUM) == 1)
@@ -169,7 +192,6 @@ public class HallViews : LuaMonobehaviour
             }
             ControlsBase<UserBaseInfoControl>.Instance.setGamePalyTimes(lastgame);
             Util.Singleton<SaveDataManager>.Instance.SavaGamePlayTime();
-            Util.Singleton<LocalDataManager>.Instance.setIntValue(LocalDataDefine.LOCAL_KEY_LOGINNUM, Util.Singleton<LocalDataManager>.Instance.getIntValue(LocalDataDefine.LOCAL_KEY_LOGINNUM) + 1);
 
         }
 

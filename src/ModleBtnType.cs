@@ -4,6 +4,12 @@ using XLua;
 [Hotfix]
 public class ModleBtnType : MonoBehaviour {
 
+    public class ModleBtnStatus {
+        public const int ModleBtnStatus_Normal = 1;
+        public const int ModleBtnStatus_Checked = 2;
+        public const int ModleBtnStatus_Normal_On = 3;
+    }
+
     // Use this for initialization
     void Start() {
 
