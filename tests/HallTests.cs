@@ -206,9 +206,20 @@ public class HallTests : GameTest
             Until(() => Text("Canvas/Theme/intro/Text") == "1");
             Assert.NotNull(Find("Canvas/Theme/intro/muzhihong"));
             Assert.Equal("1", Text(Cards + "theme_item_1(Clone)/Text"));
+            Wait(0.6f);
+            ThemeViews.Instance.onClickGoode(1);
+            Until(() => Find("Canvas/Theme/intro/zan") != null);
+            Load("SeekHall");
+            Until(() => Find(Cards + "theme_item_1(Clone)/muzhihong") != null);
+            Assert.Equal("1", Text(Cards + "theme_item_1(Clone)/Text"));
+            Assert.Equal("0", Text(Cards + "theme_item_2(Clone)/Text"));
+            OpenTheme(1);
             Tap("Canvas/Theme/intro/muzhihong");
             Until(() => Text("Canvas/Theme/intro/Text") == "0");
             Assert.NotNull(Find("Canvas/Theme/intro/muzhihui"));
+            Load("SeekHall");
+            Until(() => Find(Cards + "theme_item_1(Clone)/muzhihui") != null);
+            Assert.Equal("0", Text(Cards + "theme_item_1(Clone)/Text"));
         }
         finally
         {
@@ -391,37 +402,6 @@ public class HallTests : GameTest
         Assert.Equal("15", Text("Canvas/Theme/find/num"));
         Assert.Equal("1300", Text("Canvas/Hall/key/num"));
         Assert.Empty(BackButtonContrils.m_SecondType);
-    }
-
-    [Fact]
-    public void Rule_LikesCountOncePerPhoneAndComeBackWithTheLogin()
-    {
-        SeekServer server = Serve();
-        try
-        {
-            Load("SeekHall");
-            Until(() => Find(Cards + "theme_item_1(Clone)/muzhihui") != null);
-            OpenTheme(1);
-            Tap("Canvas/Theme/intro/muzhihui");
-            Until(() => Text("Canvas/Theme/intro/Text") == "1");
-            Wait(0.6f);
-            ThemeViews.Instance.onClickGoode(1);
-            Until(() => Find("Canvas/Theme/intro/zan") != null);
-            Load("SeekHall");
-            Until(() => Find(Cards + "theme_item_1(Clone)/muzhihong") != null);
-            Assert.Equal("1", Text(Cards + "theme_item_1(Clone)/Text"));
-            Assert.Equal("0", Text(Cards + "theme_item_2(Clone)/Text"));
-            OpenTheme(1);
-            Tap("Canvas/Theme/intro/muzhihong");
-            Until(() => Text("Canvas/Theme/intro/Text") == "0");
-            Load("SeekHall");
-            Until(() => Find(Cards + "theme_item_1(Clone)/muzhihui") != null);
-            Assert.Equal("0", Text(Cards + "theme_item_1(Clone)/Text"));
-        }
-        finally
-        {
-            server.Stop();
-        }
     }
 
     [Fact]
