@@ -375,7 +375,7 @@ public class GameViews : LuaMonobehaviour
 	              new Parameter(FirebaseAnalytics.ParameterLevelName,(UserBaseInfoControl.Instance.getCurrentTheme()+1)+"-"+
 	              							UserBaseInfoControl.Instance.getCurrentModle()+"-"+
 	              							(UserBaseInfoControl.Instance.getCurrentLevel()+1)),
-	          	  new Parameter(FirebaseAnalytics.ParameterSuccess, 1));
+	          	  new Parameter(FirebaseAnalytics.ParameterSuccess, 0));
             SDKShowAds.Instance.isShowAds(3);
 
             PopDialogControl.Instance.popSecPageDialog("Effect_Seek/Prefab/Text_Ani/Time_Up_Ani");

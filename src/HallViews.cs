@@ -142,6 +142,10 @@ public class HallViews : LuaMonobehaviour
             {
                 ControlsBase<UserBaseInfoControl>.Instance.setLikeInfo(new List<GoodDefine>(JsonUtility.FromJson<HttpLoginHead>(TextUtil.DataToData(response.DataAsText)).likeInfo));
                 InitLayoutGroup();
+                if (ThemeViews.Instance.m_IsThemeView)
+                {
+                    ThemeViews.Instance.Introduce();
+                }
             }
         });
         request.RawData = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(new ThemeViews.HttpLikeStatu { cmd = "2001", machineCode = SystemInfo.deviceUniqueIdentifier, appKey = AppConst.appKey }));

@@ -33,8 +33,13 @@ public class PurchaseControl : ControlsBase<PurchaseControl>, IStoreListener
             Debug.LogError("Unknown product: " + id);
             return PurchaseProcessingResult.Complete;
         }
+        Grant(kind, m_Amounts[kind][tier]);
+        return PurchaseProcessingResult.Complete;
+    }
+
+    public void Grant(int kind, int amount)
+    {
         UserBaseInfoControl user = UserBaseInfoControl.Instance;
-        int amount = m_Amounts[kind][tier];
         if (kind == 0)
         {
             user.AddHealth(amount);
@@ -57,7 +62,6 @@ public class PurchaseControl : ControlsBase<PurchaseControl>, IStoreListener
             shop.RefreshView();
             Object.Destroy(shop.gameObject);
         }
-        return PurchaseProcessingResult.Complete;
     }
 
     public void OnPurchaseFailed(Product product, PurchaseFailureReason reason)

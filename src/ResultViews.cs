@@ -187,10 +187,10 @@ public class ResultViews : LuaMonobehaviour
     if (list.Count > 0)
     {
       // The key reward is indexed by the number of earlier claims for this level: the first claim
-      // gives 10, then 4, 3, 2 and 1.
+      // gives 10, then 4, 3, 2, and 1 from the fifth claim on.
       int[] numArray = new int[5]{ 10, 4, 3, 2, 1 };
-      Umeng.GA.Bonus("key", (double) numArray[list[0].time], 1.0, Umeng.GA.BonusSource.宝箱钥匙奖励);
-      Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventEarnVirtualCurrency, new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterVirtualCurrencyName, "key"), new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, (long) numArray[list[0].time]));
+      Umeng.GA.Bonus("key", (double) numArray[Math.Min(list[0].time, 4)], 1.0, Umeng.GA.BonusSource.宝箱钥匙奖励);
+      Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventEarnVirtualCurrency, new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterVirtualCurrencyName, "key"), new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, (long) numArray[Math.Min(list[0].time, 4)]));
       ControlsBase<SDKShowAds>.Instance.isShowAds(4);
       // The claim count is raised after logging, so both analytics calls report the amount just
       // granted.

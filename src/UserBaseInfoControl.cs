@@ -60,7 +60,8 @@ public class UserBaseInfoControl : ControlsBase<UserBaseInfoControl>
 
     public string getLanguage()
     {
-        return Application.systemLanguage == SystemLanguage.Chinese ? "C" : "";
+        SystemLanguage language = Application.systemLanguage;
+        return language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified || language == SystemLanguage.ChineseTraditional ? "C" : "";
     }
 
     public string getLanguageStr(int id)

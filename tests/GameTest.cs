@@ -32,6 +32,22 @@ public abstract class GameTest : IDisposable
         Assert.Empty(PlayerLoop.Errors);
     }
 
+    protected static string Out(Action play)
+    {
+        TextWriter old = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            play();
+        }
+        finally
+        {
+            Console.SetOut(old);
+        }
+        return log.ToString();
+    }
+
     protected static UserBaseInfoControl User
     {
         get { return UserBaseInfoControl.Instance; }

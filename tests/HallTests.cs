@@ -13,22 +13,6 @@ public class HallTests : GameTest
 {
     private const string Modes = Levels + "Choose(Clone)/ChooseContent/";
 
-    private static string Out(Action play)
-    {
-        TextWriter old = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            play();
-        }
-        finally
-        {
-            Console.SetOut(old);
-        }
-        return log.ToString();
-    }
-
     private static SeekServer Serve()
     {
         TcpListener free = new TcpListener(IPAddress.Loopback, 0);
@@ -198,10 +182,12 @@ public class HallTests : GameTest
         SeekServer server = Serve();
         try
         {
-            Load("SeekHall");
-            Until(() => Find(Cards + "theme_item_1(Clone)/muzhihui") != null);
-            Assert.Equal("0", Text(Cards + "theme_item_1(Clone)/Text"));
+            PlayerLoop.Start("SeekHall");
+            PlayerLoop.Step();
             OpenTheme(1);
+            Until(() => Find("Canvas/Theme/intro/muzhihui") != null);
+            Assert.Equal("0", Text("Canvas/Theme/intro/Text"));
+            Assert.Equal("0", Text(Cards + "theme_item_1(Clone)/Text"));
             Tap("Canvas/Theme/intro/muzhihui");
             Until(() => Text("Canvas/Theme/intro/Text") == "1");
             Assert.NotNull(Find("Canvas/Theme/intro/muzhihong"));
@@ -291,13 +277,25 @@ public class HallTests : GameTest
         Assert.Equal("2 12 40 70 5", Shop("healthshop"));
         Assert.Equal("X1", Text(Second + "healthshop(Clone)/ad/nums"));
         OpenTheme(1);
-        Tap("Canvas/Theme/find");
         Tap("Canvas/Theme/ice");
-        Assert.Equal("1 12 40 70 3", Shop("findshop"));
         Assert.Equal("1 12 40 70 3", Shop("iceshop"));
         Assert.NotNull(Find(Second + "iceshop(Clone)/ad/ice"));
-        log = Out(() => Tap(Second + "iceshop(Clone)/ad/watch"));
-        Assert.Contains("rewarded ad type 3", log);
+        Tap(Second + "iceshop(Clone)/close");
+        Tap("Canvas/Theme/find");
+        Assert.Equal("1 12 40 70 3", Shop("findshop"));
+        for (int left = 5; left > 0; left--)
+        {
+            Assert.Equal(left.ToString(), Text(Second + "findshop(Clone)/ad/left"));
+            log = Out(() => Tap(Second + "findshop(Clone)/ad/watch"));
+            Assert.Contains("rewarded ad type 2", log);
+            Assert.Null(Find(Second + "findshop(Clone)"));
+            Assert.Equal((9 - left).ToString(), Text("Canvas/Theme/find/num"));
+            Tap("Canvas/Theme/find");
+        }
+        Assert.Equal("0", Text(Second + "findshop(Clone)/ad/left"));
+        log = Out(() => Tap(Second + "findshop(Clone)/ad/watch"));
+        Assert.DoesNotContain("[Ads]", log);
+        Assert.Equal(8, User.getFIndPropNum());
     }
 
     [Fact]

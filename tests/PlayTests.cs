@@ -114,7 +114,7 @@ public class PlayTests : GameTest
         StartLevel();
         Wait(39);
         Assert.Null(Find(Second + "Time_Up_Ani(Clone)"));
-        Wait(1);
+        Assert.Contains("[Firebase] level_end level_name=1-1-1 success=0", Out(() => Wait(1)));
         Assert.NotNull(Find(Second + "Time_Up_Ani(Clone)"));
         Assert.Null(Find(Second + "Result_lose(Clone)"));
         Wait(1);
@@ -334,8 +334,9 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void TheFirstBoxClaimOfALevelGivesTenKeysOnceAndTheNextClaimFour()
+    public void TheFirstBoxClaimOfALevelGivesTenKeysOnceTheNextFourAndFromTheFifthOnOne()
     {
+        User.AddHealth(1);
         StartLevel();
         Win();
         Tap(Second + "Result_win(Clone)/box");
@@ -346,5 +347,13 @@ public class PlayTests : GameTest
         Tap(Second + "Result_win(Clone)/box");
         Assert.Equal("x4", Text(Second + "BoxTip(Clone)/num"));
         Assert.Equal(14, User.getKeyPropNum());
+        for (int claim = 3; claim <= 6; claim++)
+        {
+            StartLevel();
+            Win();
+            Tap(Second + "Result_win(Clone)/box");
+        }
+        Assert.Equal("x1", Text(Second + "BoxTip(Clone)/num"));
+        Assert.Equal(21, User.getKeyPropNum());
     }
 }
