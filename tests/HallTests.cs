@@ -74,7 +74,8 @@ public class HallTests : GameTest
         Assert.Equal("0", Text("Canvas/Hall/key/num"));
         Assert.NotNull(Find("Canvas/Hall/list/Theme_Content/QuickMenu(Clone)/MenuItem/QuickStarBtn"));
         Load("SeekHall");
-        Assert.Equal("1-1-1-0 1-1-2-0 1-2-1-0 1-3-1-0 2-1-1-0", string.Join(" ", User.getGamePlayTimes().Select(t => t.theme + "-" + t.model + "-" + t.level + "-" + t.time)));
+        Assert.Equal("0%", Text(Cards + "theme_item_2(Clone)/progressText"));
+        Assert.Equal("1-1-1-0 1-1-2-0 1-2-1-0 1-3-1-0 2-1-1-0 2-2-1-0 2-3-1-0", string.Join(" ", User.getGamePlayTimes().Select(t => t.theme + "-" + t.model + "-" + t.level + "-" + t.time)));
         Assert.Null(Find(Second + "TipsDialog(Clone)"));
         Load("SeekHall");
         Assert.Equal("Tell you when your health is full again?", Text(Second + "TipsDialog(Clone)/Text"));
@@ -134,6 +135,7 @@ public class HallTests : GameTest
         Assert.NotNull(Find(Second + "colorTip(Clone)"));
         Assert.NotNull(Find(Second + "memoryTip(Clone)"));
         Assert.NotNull(Find(Levels + "Levle_item_1(Clone)/play"));
+        Assert.Null(Find(Modes + "normal/lock"));
         Tap("Canvas/Theme/back");
         Wait(0.5f);
         Assert.Equal(720, ThemeX);
@@ -157,7 +159,10 @@ public class HallTests : GameTest
         Wait(1);
         Tap(Modes + "memory");
         Assert.NotNull(Find(Second + "memoryGuildTip(Clone)"));
-        Tap(Second + "memoryGuildTip(Clone)");
+        Back();
+        Wait(0.5f);
+        Assert.Null(Find(Second + "memoryGuildTip(Clone)"));
+        Assert.NotEqual(720, ThemeX);
         Tap(Modes + "color");
         Assert.Null(Find(Second + "colorGuildTip(Clone)"));
         Back();

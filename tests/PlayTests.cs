@@ -277,6 +277,19 @@ public class PlayTests : GameTest
     }
 
     [Fact]
+    public void Job22_ReviveAfterALossGivesTheFullTimeBackAndTheLevelCanStillBeWon()
+    {
+        PlayerPrefs.SetInt(LocalDataDefine.LOCAL_FIRSTPLAYICE, 0);
+        StartLevel();
+        Wait(42);
+        Tap(Second + "Result_lose(Clone)/revive");
+        Assert.Null(Find(Second + "Result_lose(Clone)"));
+        Wait(1);
+        Assert.Equal(1 - 1 / 40f, Fill(), 0.01f);
+        Win();
+    }
+
+    [Fact]
     public void TimeIsCreditedBackNeverBelowZeroAndWrongTapsCostNothingWhileFrozen()
     {
         StartLevel();
