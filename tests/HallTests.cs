@@ -235,6 +235,8 @@ public class HallTests : GameTest
         });
         Assert.Contains("[Handheld] vibrate", log);
         Assert.Contains("[Application] open mailto:support@feedback.example", log);
+        Assert.Contains("setData(android.net.Uri.parse(market://details?id=com.google.android.apps.maps))", log);
+        Assert.Contains(".startActivity(android.content.Intent)", log);
         AudioSource[] audio = Find("[Audio]").GetComponents<AudioSource>();
         Assert.Equal(0, audio[0].volume);
         Assert.Equal(0, audio[1].volume);

@@ -1,4 +1,5 @@
 // Stand-in for DOTween (DG.Tweening): linear tweens and sequences advanced by Time.deltaTime from a hidden "[DOTween]" behaviour.
+// As in DOTween's safe mode, an exception inside a tween or its callback is logged as a warning and that tween is dropped.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -122,7 +123,7 @@ namespace DG.Tweening
                     }
                     catch (Exception e)
                     {
-                        PlayerLoop.Report(e);
+                        Debug.LogWarning(e);
                     }
                     tweens.Remove(t);
                 }

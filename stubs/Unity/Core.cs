@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine's value types and services (Unity can't run here): vectors, time, input, prefs, audio, resources, platform.
+// The platform is the phone's Android player, whose Java calls (AndroidJavaObject) are printed.
 using System;
 using System.Globalization;
 using System.IO;
@@ -136,9 +137,9 @@ namespace UnityEngine
     {
         private static string dataDir;
 
-        public static RuntimePlatform platform => RuntimePlatform.LinuxEditor;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
 
-        public static bool isEditor => true;
+        public static bool isEditor => false;
 
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -312,19 +313,39 @@ namespace UnityEngine
 
     public class AndroidJavaObject
     {
+        private readonly string name;
+
         public AndroidJavaObject(string className, params object[] args)
         {
+            name = className;
         }
 
-        public void Call(string methodName, params object[] args)
+        public void Call(string methodName, params object[] args) => Print(methodName, args);
+
+        public T Call<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
+
+        public T CallStatic<T>(string methodName, params object[] args) => Answer<T>(methodName, args);
+
+        public T GetStatic<T>(string fieldName) => Answer<T>(fieldName, new object[0]);
+
+        public override string ToString() => name;
+
+        private string Print(string member, object[] args)
         {
+            string call = name + "." + member + "(" + string.Join(", ", args) + ")";
+            Console.WriteLine("[Android] " + call);
+            return call;
         }
 
-        public T Call<T>(string methodName, params object[] args) => default;
-
-        public T CallStatic<T>(string methodName, params object[] args) => default;
-
-        public T GetStatic<T>(string fieldName) => default;
+        private T Answer<T>(string member, object[] args)
+        {
+            string call = Print(member, args);
+            if (typeof(T) == typeof(AndroidJavaObject))
+            {
+                return (T)(object)new AndroidJavaObject(call);
+            }
+            return typeof(T) == typeof(string) ? (T)(object)(name + "." + member) : default;
+        }
     }
 
     public class AndroidJavaClass : AndroidJavaObject
