@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -80,31 +79,18 @@ public class PlayTests : GameTest
     public void Job08_AWrongTapShakesCostsFiveSecondsVibratesWhenOnAndMarksTheError()
     {
         StartLevel();
-        TextWriter stdout = Console.Out;
-        StringWriter log = new StringWriter();
         float before = Fill();
-        Console.SetOut(log);
-        try
-        {
-            Tap(Board + "/TuOne", 460, 540);
-            Assert.Equal(before - 5 / 40f, Fill(), 0.01f);
-            Assert.NotEqual(Vector3.zero, Find("Canvas/Game_Prefab").transform.localPosition);
-            Assert.Equal(new Vector3(100, -100, 0), Find("Canvas/Game_Prefab/Error(Clone)").transform.localPosition);
-            Assert.DoesNotContain("vibrate", log.ToString());
-            Wait(0.6f);
-            Assert.Equal(Vector3.zero, Find("Canvas/Game_Prefab").transform.localPosition);
-            Assert.Null(Find("Canvas/Game_Prefab/Error(Clone)"));
-            Tap("Canvas/menu");
-            Tap(Second + "GameMenu(Clone)/shake");
-            Tap(Second + "GameMenu(Clone)/close");
-            log.GetStringBuilder().Clear();
-            Tap(Board + "/TuOne");
-        }
-        finally
-        {
-            Console.SetOut(stdout);
-        }
-        Assert.Contains("vibrate", log.ToString());
+        Assert.DoesNotContain("vibrate", Out(() => Tap(Board + "/TuOne", 460, 540)));
+        Assert.Equal(before - 5 / 40f, Fill(), 0.01f);
+        Assert.NotEqual(Vector3.zero, Find("Canvas/Game_Prefab").transform.localPosition);
+        Assert.Equal(new Vector3(100, -100, 0), Find("Canvas/Game_Prefab/Error(Clone)").transform.localPosition);
+        Wait(0.6f);
+        Assert.Equal(Vector3.zero, Find("Canvas/Game_Prefab").transform.localPosition);
+        Assert.Null(Find("Canvas/Game_Prefab/Error(Clone)"));
+        Tap("Canvas/menu");
+        Tap(Second + "GameMenu(Clone)/shake");
+        Tap(Second + "GameMenu(Clone)/close");
+        Assert.Contains("vibrate", Out(() => Tap(Board + "/TuOne")));
     }
 
     [Fact]
