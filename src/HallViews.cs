@@ -273,7 +273,7 @@ public class HallViews : LuaMonobehaviour
                 // starts at x 1090 and slides to x 0 over 0.7 s.
                 if (isFirstLogin)
                 {
-                    itemView.transform.localPosition = new Vector3(360, 165, 0);
+                    itemView.transform.localPosition = new Vector3(0, 165, 0);
                     itemView.transform.SetParent(goView.transform, false);
                 }
                 else

@@ -52,9 +52,13 @@ public class ResultViews : LuaMonobehaviour
           this.m_NextBtn.transform.Find("Text").GetComponent<Text>().text = ControlsBase<UserBaseInfoControl>.Instance.getLanguageStr(62);
         this.m_NextBtn.GetComponent<Button>().onClick.AddListener((UnityAction) (() =>
         {
-          // Mode and level are set before RePalyGame, so the replay loads level 0 of the new mode.
-          ControlsBase<UserBaseInfoControl>.Instance.setCurrentModle(ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() + 1);
-          ControlsBase<UserBaseInfoControl>.Instance.setCurrentLevel(0);
+          // With enough health, mode and level are set before RePalyGame, so the replay loads level
+          // 0 of the new mode. Without it they stay, and RePalyGame opens the health shop.
+          if (ControlsBase<UserBaseInfoControl>.Instance.HealthIsEnough())
+          {
+            ControlsBase<UserBaseInfoControl>.Instance.setCurrentModle(ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() + 1);
+            ControlsBase<UserBaseInfoControl>.Instance.setCurrentLevel(0);
+          }
           this.RePalyGame();
         }));
       }

@@ -151,6 +151,7 @@ public class ThemeViews : LuaMonobehaviour {
     }
 
     private void OnRequestFinished(HTTPRequest request, HTTPResponse response) {
+        m_IsClikcGood = false;
         if (response != null && response.StatusCode == 200) {
             HttpChangeStatu statu = JsonUtility.FromJson<HttpChangeStatu>(TextUtil.DataToData(response.DataAsText));
             if (statu.cmd == 2002 && (statu.themeid == ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme() + 1)) {
@@ -168,7 +169,6 @@ public class ThemeViews : LuaMonobehaviour {
                ControlsBase<UserBaseInfoControl>.Instance.getLikeInfo()[
                    ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme()].num.ToString();
                 HallViews.Instance.InitLayoutGroup();
-                m_IsClikcGood = false;
             }
         }
     }

@@ -115,6 +115,7 @@ public class HallTests : GameTest
         Tap(Second + "LockViews(Clone)/ok");
         Assert.Equal("2", Text("Canvas/Hall/key/num"));
         Assert.NotNull(Find(Second + "LockSuceess(Clone)"));
+        Assert.Equal(0, Find(Cards + "theme_item_2(Clone)").transform.localPosition.x);
         Load("SeekHall");
         Assert.Null(Find(Cards + "theme_item_2(Clone)/lock"));
         Assert.Equal(2, User.getKeyPropNum());

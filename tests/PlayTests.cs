@@ -233,6 +233,11 @@ public class PlayTests : GameTest
         Assert.Null(Find(win));
         Assert.Equal("Canvas/Game_Prefab/1-1-2(Clone)", Board);
         Win();
+        User.AddHealth(-User.getHealthNum());
+        Tap(win + "next");
+        Tap(win + "next");
+        Assert.NotNull(Find(Second + "healthshop(Clone)"));
+        User.AddHealth(2);
         Tap(win + "next");
         Tap(Second + "colorGuildTip(Clone)");
         Wait(2);
