@@ -66,13 +66,13 @@ public class ContinuTipViews : LuaMonobehaviour
   /// </summary>
   public void ThemeViews()
   {
-    Engine.PrefabLoader.LoadPrefab("Prefab/Ui/Continu/theme" + (ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme() + 1), new Engine.LoadOverCall((UnityEngine.Object obj, object data) =>
+    Engine.PrefabLoader.LoadPrefab("Prefab/Ui/Continu/theme" + (ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme() + 1), (obj, data) =>
     {
       GameObject themeObject = UnityEngine.Object.Instantiate(obj) as GameObject;
       themeObject.transform.localRotation = Quaternion.identity;
       themeObject.transform.localScale = Vector3.one;
       themeObject.transform.SetParent(this.m_ThemeBgTransform, false);
-    }), null);
+    }, null);
   }
 
   /// <summary>
@@ -123,6 +123,6 @@ public class ContinuTipViews : LuaMonobehaviour
       return;
     this.m_IsClick = true;
     ControlsBase<PopDialogControl>.Instance.popSecPageDialog("Effect_Seek/Prefab/Change_Mask_Close");
-    DOTween.Sequence().AppendInterval(0.6f).AppendCallback((TweenCallback) (() => Util.Singleton<SceneManager>.Instance.LoadSceneAsync("SeekGame")));
+    DOTween.Sequence().AppendInterval(0.6f).AppendCallback(() => Util.Singleton<SceneManager>.Instance.LoadSceneAsync("SeekGame"));
   }
 }

@@ -250,7 +250,7 @@ public class HallViews : LuaMonobehaviour
     {
         for (int i = 0; i < ControlsBase<UserBaseInfoControl>.Instance.getInfoData().Count; i++)
         {
-            GameObject goView = Instantiate((GameObject)ResourcesLoad.Load("Prefab/Hall/theme_bg"), Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject goView = Instantiate(ResourcesLoad.Load("Prefab/Hall/theme_bg"), Vector3.zero, Quaternion.identity) as GameObject;
             goView.SetActive(true);
             goView.transform.SetParent(m_ThemeContent.transform, false);
 
@@ -265,7 +265,7 @@ public class HallViews : LuaMonobehaviour
             // For theme index 2 the path is "Prefab/Theme/3/theme_item_3".
             PrefabLoader.LoadPrefab("Prefab/Theme/"+ (thisTheme+1)+"/theme_item_"+ (thisTheme + 1), delegate (UnityEngine.Object obj, object data)
             {
-                GameObject itemView = Instantiate((GameObject)obj) as GameObject;
+                GameObject itemView = Instantiate(obj) as GameObject;
                 itemView.transform.localRotation = Quaternion.identity;
                 itemView.transform.localScale = Vector3.one;
 
@@ -394,7 +394,7 @@ public class HallViews : LuaMonobehaviour
 
         PrefabLoader.LoadPrefab("Prefab/Ui/Hall/QuickMenu", delegate (UnityEngine.Object obj, object data)
         {
-            GameObject gocView = Instantiate((GameObject)obj) as GameObject;
+            GameObject gocView = Instantiate(obj) as GameObject;
             gocView.transform.localRotation = Quaternion.identity;
             gocView.transform.localScale = Vector3.one;
             gocView.transform.localPosition = new Vector3(0, 0, 0);

@@ -33,7 +33,7 @@ public class ResultViews : LuaMonobehaviour
     // their "complete" mark, so with 5 levels and current level 2, dots 0–2 show as complete.
     for (int index = 0; index < ControlsBase<DataControl>.Instance.GetInfoLevel(ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme(), ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle()); ++index)
     {
-      GameObject gameObject = UnityEngine.Object.Instantiate((UnityEngine.Object) ResourcesLoad.Load("Prefab/Game/dian"), UnityEngine.Vector3.zero, Quaternion.identity) as GameObject;
+      GameObject gameObject = UnityEngine.Object.Instantiate(ResourcesLoad.Load("Prefab/Game/dian"), UnityEngine.Vector3.zero, Quaternion.identity) as GameObject;
       if (index > ControlsBase<UserBaseInfoControl>.Instance.getCurrentLevel())
         gameObject.transform.Find("complete").gameObject.SetActive(false);
       gameObject.transform.SetParent(this.m_PassParent.transform, false);
@@ -41,7 +41,7 @@ public class ResultViews : LuaMonobehaviour
     // The last level of the mode is reached when the current level is at least the level count
     // minus 1. Below mode 3, Next moves on to the next mode. At mode 3 or above, Next is hidden
     // and the theme is saved as complete.
-    if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentLevel() >= ControlsBase<DataControl>.Instance.GetInfoLevel(ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme(), ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle()) - 1 && (UnityEngine.Object) this.m_NextBtn != (UnityEngine.Object) null)
+    if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentLevel() >= ControlsBase<DataControl>.Instance.GetInfoLevel(ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme(), ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle()) - 1 && this.m_NextBtn != null)
     {
       if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() < 3)
       {
@@ -50,7 +50,7 @@ public class ResultViews : LuaMonobehaviour
           this.m_NextBtn.transform.Find("Text").GetComponent<Text>().text = ControlsBase<UserBaseInfoControl>.Instance.getLanguageStr(61);
         else if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() == 2)
           this.m_NextBtn.transform.Find("Text").GetComponent<Text>().text = ControlsBase<UserBaseInfoControl>.Instance.getLanguageStr(62);
-        this.m_NextBtn.GetComponent<Button>().onClick.AddListener((UnityAction) (() =>
+        this.m_NextBtn.GetComponent<Button>().onClick.AddListener(() =>
         {
           // With enough health, mode and level are set before RePalyGame, so the replay loads level
           // 0 of the new mode. Without it they stay, and RePalyGame opens the health shop.
@@ -60,29 +60,29 @@ public class ResultViews : LuaMonobehaviour
             ControlsBase<UserBaseInfoControl>.Instance.setCurrentLevel(0);
           }
           this.RePalyGame();
-        }));
+        });
       }
       else
       {
-        if ((UnityEngine.Object) this.m_NextBtn != (UnityEngine.Object) null)
+        if (this.m_NextBtn != null)
         {
           this.m_NextBtn.SetActive(false);
           ControlsBase<UserBaseInfoControl>.Instance.geteGameProgress()[ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme()].isComplect = 1;
           Util.Singleton<SaveDataManager>.Instance.SaveGameProgress();
         }
-        if ((UnityEngine.Object) this.m_RePlayBtn != (UnityEngine.Object) null)
+        if (this.m_RePlayBtn != null)
           this.m_RePlayBtn.transform.localPosition = new Vector3(0.0f, -240f, 0.0f);
-        if ((UnityEngine.Object) this.m_BackBtn != (UnityEngine.Object) null)
+        if (this.m_BackBtn != null)
           this.m_BackBtn.transform.localPosition = new Vector3(0.0f, -94f, 0.0f);
       }
     }
-    else if ((UnityEngine.Object) this.m_NextBtn != (UnityEngine.Object) null)
+    else if (this.m_NextBtn != null)
     {
       this.m_NextBtn.transform.Find("Text").GetComponent<Text>().text = ControlsBase<UserBaseInfoControl>.Instance.getLanguageStr(21);
-      this.m_NextBtn.GetComponent<Button>().onClick.AddListener((UnityAction) (() => this.NextLevel()));
+      this.m_NextBtn.GetComponent<Button>().onClick.AddListener(() => this.NextLevel());
     }
     // The box guide defaults to true, so it shows until the first BoxClick clears LOCAL_BOXGUILD.
-    if (Util.Singleton<LocalDataManager>.Instance.getBoolValue(LocalDataDefine.LOCAL_BOXGUILD, true) && (UnityEngine.Object) this.m_GuildBox != (UnityEngine.Object) null)
+    if (Util.Singleton<LocalDataManager>.Instance.getBoolValue(LocalDataDefine.LOCAL_BOXGUILD, true) && this.m_GuildBox != null)
     {
       this.m_GuildBox.SetActive(true);
       if (ControlsBase<UserBaseInfoControl>.Instance.getLanguage() == "C")
@@ -97,7 +97,7 @@ public class ResultViews : LuaMonobehaviour
       }
       this.m_BoxBtn.transform.Find("openBox").gameObject.SetActive(false);
     }
-    if (!((UnityEngine.Object) this.m_BoxBtn != (UnityEngine.Object) null))
+    if (this.m_BoxBtn == null)
       return;
     // Language "C" uses the Jiang_Box_Ani animation. Every other language uses the _EN variant.
     if (ControlsBase<UserBaseInfoControl>.Instance.getLanguage() == "C")
@@ -125,7 +125,7 @@ public class ResultViews : LuaMonobehaviour
     ControlsBase<PopDialogControl>.Instance.popSecPageDialog("Effect_Seek/Prefab/Change_Mask_Close");
     // The scene load waits 0.6 s, so the close-mask dialog popped just before it gets time to
     // show.
-    DOTween.Sequence().AppendInterval(0.6f).AppendCallback((TweenCallback) (() => Util.Singleton<SceneManager>.Instance.LoadSceneAsync("SeekHall")));
+    DOTween.Sequence().AppendInterval(0.6f).AppendCallback(() => Util.Singleton<SceneManager>.Instance.LoadSceneAsync("SeekHall"));
     this.isClose = true;
     this.onClick();
   }
@@ -175,7 +175,7 @@ public class ResultViews : LuaMonobehaviour
     if (Util.Singleton<LocalDataManager>.Instance.getBoolValue(LocalDataDefine.LOCAL_BOXGUILD, true))
     {
       Util.Singleton<LocalDataManager>.Instance.setBoolValue(LocalDataDefine.LOCAL_BOXGUILD, false);
-      if ((UnityEngine.Object) this.m_GuildBox != (UnityEngine.Object) null)
+      if (this.m_GuildBox != null)
         this.m_GuildBox.SetActive(false);
     }
     AudioManager.PlayEffectAudio("boxclick", false, false);
@@ -187,14 +187,14 @@ public class ResultViews : LuaMonobehaviour
     int currentTheme = ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme() + 1;
     int currentModle = ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle();
     int currLevel = ControlsBase<UserBaseInfoControl>.Instance.getCurrentLevel() + 1;
-    List<GamePlayTime> list = ControlsBase<UserBaseInfoControl>.Instance.getGamePlayTimes().Where<GamePlayTime>((Func<GamePlayTime, bool>) (playTime => playTime.theme.Equals(currentTheme) && playTime.model.Equals(currentModle) && playTime.level.Equals(currLevel))).ToList<GamePlayTime>();
+    List<GamePlayTime> list = ControlsBase<UserBaseInfoControl>.Instance.getGamePlayTimes().Where(playTime => playTime.theme.Equals(currentTheme) && playTime.model.Equals(currentModle) && playTime.level.Equals(currLevel)).ToList();
     if (list.Count > 0)
     {
       // The key reward is indexed by the number of earlier claims for this level: the first claim
       // gives 10, then 4, 3, 2, and 1 from the fifth claim on.
       int[] numArray = new int[5]{ 10, 4, 3, 2, 1 };
-      Umeng.GA.Bonus("key", (double) numArray[Math.Min(list[0].time, 4)], 1.0, Umeng.GA.BonusSource.宝箱钥匙奖励);
-      Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventEarnVirtualCurrency, new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterVirtualCurrencyName, "key"), new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, (long) numArray[Math.Min(list[0].time, 4)]));
+      Umeng.GA.Bonus("key", numArray[Math.Min(list[0].time, 4)], 1.0, Umeng.GA.BonusSource.宝箱钥匙奖励);
+      Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventEarnVirtualCurrency, new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterVirtualCurrencyName, "key"), new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, numArray[Math.Min(list[0].time, 4)]));
       ControlsBase<SDKShowAds>.Instance.isShowAds(4);
       // The claim count is raised after logging, so both analytics calls report the amount just
       // granted.
@@ -204,7 +204,7 @@ public class ResultViews : LuaMonobehaviour
     }
     // Play-time records are saved even when no record matched.
     Util.Singleton<SaveDataManager>.Instance.SavaGamePlayTime();
-    Debug.LogError((object) list.Count);
+    Debug.LogError(list.Count);
   }
 
   public void ReviveGame()
@@ -222,6 +222,6 @@ public class ResultViews : LuaMonobehaviour
   private void onClick()
   {
     BackButtonContrils.type = 5;
-    UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+    UnityEngine.Object.Destroy(this.gameObject);
   }
 }

@@ -306,7 +306,7 @@ public class ThemeViews : LuaMonobehaviour {
         SecondUI = GameObject.Find("Second_UI");
         if (SecondUI != null) {
             GameObject prefab =
-                Instantiate((GameObject)ResourcesLoad.Load("Prefab/Tip/lockTip" + ControlsBase<UserBaseInfoControl>.Instance.getLanguage()), Vector3.zero, Quaternion.identity) as
+                Instantiate(ResourcesLoad.Load("Prefab/Tip/lockTip" + ControlsBase<UserBaseInfoControl>.Instance.getLanguage()), Vector3.zero, Quaternion.identity) as
                     GameObject;
             SecondUI.SetActive(true);
             prefab.SetActive(true);
@@ -333,7 +333,7 @@ public class ThemeViews : LuaMonobehaviour {
 
     public void LoadThemeInfo() {
         GameObject chooseGameObj =
-            Instantiate((GameObject)ResourcesLoad.Load("Prefab/Theme/Choose"), Vector3.zero, Quaternion.identity) as GameObject;
+            Instantiate(ResourcesLoad.Load("Prefab/Theme/Choose"), Vector3.zero, Quaternion.identity) as GameObject;
         chooseGameObj.transform.SetParent(m_LevelContent.transform, false);
         m_NormalBtn = chooseGameObj.transform.Find("ChooseContent").Find("normal").gameObject;
         m_MemoryBtn = chooseGameObj.transform.Find("ChooseContent").Find("memory").gameObject;

@@ -16,7 +16,7 @@ public class TipShowTime : MonoBehaviour
   private void Awake()
   {
     this.SecPage = this.gameObject;
-    if (!((UnityEngine.Object) this.SecPage != (UnityEngine.Object) null))
+    if (this.SecPage == null)
       return;
     this.SecPage.transform.localScale = new Vector3(0.0f, 0.0f, 0.0f);
   }
@@ -24,8 +24,8 @@ public class TipShowTime : MonoBehaviour
   private void Start()
   {
     // Squash-and-stretch pop-in. The steps take 0.2 + 4 × 0.1 = 0.6 s and end at scale 1.
-    if ((UnityEngine.Object) this.SecPage != (UnityEngine.Object) null)
-      DOTween.Sequence().Append((Tween) this.SecPage.transform.DOScale(new Vector3(1.2f, 0.8f, 1f), 0.2f)).Append((Tween) this.SecPage.transform.DOScale(new Vector3(0.8f, 1.2f, 1f), 0.1f)).Append((Tween) this.SecPage.transform.DOScale(new Vector3(1.1f, 0.9f, 1f), 0.1f)).Append((Tween) this.SecPage.transform.DOScale(new Vector3(0.95f, 1.05f, 1f), 0.1f)).Append((Tween) this.SecPage.transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f));
+    if (this.SecPage != null)
+      DOTween.Sequence().Append(this.SecPage.transform.DOScale(new Vector3(1.2f, 0.8f, 1f), 0.2f)).Append(this.SecPage.transform.DOScale(new Vector3(0.8f, 1.2f, 1f), 0.1f)).Append(this.SecPage.transform.DOScale(new Vector3(1.1f, 0.9f, 1f), 0.1f)).Append(this.SecPage.transform.DOScale(new Vector3(0.95f, 1.05f, 1f), 0.1f)).Append(this.SecPage.transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f));
     // The close timer starts alongside the pop-in, so the default 3 s includes the 0.6 s
     // animation.
     this.Invoke("DestoryTip", this.m_ShowTime);
@@ -36,9 +36,9 @@ public class TipShowTime : MonoBehaviour
     // With m_CloseParent true the tip needs a parent, because the parent's whole object is
     // destroyed.
     if (this.m_CloseParent)
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject.transform.parent.gameObject);
+      UnityEngine.Object.Destroy(this.gameObject.transform.parent.gameObject);
     else
-      UnityEngine.Object.Destroy((UnityEngine.Object) this.gameObject);
+      UnityEngine.Object.Destroy(this.gameObject);
   }
 
   private void Update()
