@@ -22,7 +22,7 @@ public class AdTipViews : MonoBehaviour {
 	private void Start() {
 		// Scene tag 4 pauses the game behind this tip; OcClickBtn undoes the pause in the same
 		// scene.
-		if (Singleton<SceneManager>.Instance.SceneTag == 4) {
+		if (Singleton<SceneManager>.Instance.SceneTag == SceneTag.GAME) {
 			GameViews.Instance.ShowStopView(true);
 		}
 			
@@ -50,7 +50,7 @@ public class AdTipViews : MonoBehaviour {
 
 	public void OcClickBtn()
 	{
-		if (Singleton<SceneManager>.Instance.SceneTag == 4)
+		if (Singleton<SceneManager>.Instance.SceneTag == SceneTag.GAME)
 		{
 			GameViews.Instance.ShowStopView(false);
 		}

@@ -39,7 +39,7 @@ public class ContinuTipViews : LuaMonobehaviour
       return;
     if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentLevel() >= ControlsBase<DataControl>.Instance.GetInfoLevel(ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme(), ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle()) - 1)
     {
-      if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() < 3)
+      if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() < GameModleType.MODLE_MEMORY)
       {
         ControlsBase<UserBaseInfoControl>.Instance.setCurrentModle(ControlsBase<UserBaseInfoControl>.Instance.getLastPlayRecord().model + 1);
         ControlsBase<UserBaseInfoControl>.Instance.setCurrentLevel(0);

@@ -13,7 +13,7 @@ public class FirstIceGuildViews : MonoBehaviour
   public void onClickIce()
   {
     // The click is ignored unless the scene tag is 4.
-    if (Util.Singleton<SceneManager>.Instance.SceneTag != 4)
+    if (Util.Singleton<SceneManager>.Instance.SceneTag != SceneTag.GAME)
       return;
     GameViews.Instance.ShowStopView(false);
     GameViews.Instance.IceTime();

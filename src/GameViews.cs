@@ -148,7 +148,7 @@ public class GameViews : LuaMonobehaviour
 			}
 			
 			switch (m_GameModleType) {
-			case 1:
+			case GameModleType.MODLE_COMMON:
 				if (m_UseTime < m_GameTime) {
 					m_TimeSlider.fillAmount = 1 - m_UseTime / m_GameTime;
 				} else {
@@ -156,7 +156,7 @@ public class GameViews : LuaMonobehaviour
 					LostGame ();
 				}
 				break;
-			case 2:
+			case GameModleType.MODLE_COLOR:
 				if (m_UseTime < m_GameTime) {
 					m_TimeSlider.fillAmount = 1 - m_UseTime / m_GameTime;
 				} else {
@@ -164,7 +164,7 @@ public class GameViews : LuaMonobehaviour
 					LostGame ();
 				}
 				break;
-			case 3:
+			case GameModleType.MODLE_MEMORY:
 				if (m_MemoryType == 1) {
 					if (m_UseTime < m_GameMemoryTime) {
 						m_TimeSlider.fillAmount = 1 - m_UseTime / m_GameMemoryTime;

@@ -436,7 +436,7 @@ public class HallViews : LuaMonobehaviour
             return;
         }
         BackButtonContrils.type = 3;
-        ThemeViews.Instance.setModel(1);
+        ThemeViews.Instance.setModel(GameModleType.MODLE_COMMON);
         ThemeViews.Instance.StartTheme();
         HallThemeMove(1);
         ThemeViews.Instance.m_IsThemeView = true;

@@ -14,7 +14,7 @@ public class ModelButtonBackTip : MonoBehaviour
         {
             // The tap returns from the first-mode tip only in scene tag 4; elsewhere it does
             // nothing.
-            if (Singleton<SceneManager>.Instance.SceneTag == 4)
+            if (Singleton<SceneManager>.Instance.SceneTag == SceneTag.GAME)
             {
                 GameViews.Instance.FirstModeTipBack();
             }

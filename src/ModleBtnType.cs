@@ -28,18 +28,18 @@ public class ModleBtnType : MonoBehaviour {
     /// </summary>
     public void RefreshState(int type)
     {
-        if (type == 1)//原状态
+        if (type == ModleBtnStatus.ModleBtnStatus_Normal)//原状态
         {
             gameObject.transform.Find("pressed").gameObject.SetActive(false);
             gameObject.transform.Find("grey").gameObject.SetActive(true);
             gameObject.transform.Find("grey").localPosition = new Vector3(-15, 0, 0);
         }
-        else if (type == 2)//钥匙状态
+        else if (type == ModleBtnStatus.ModleBtnStatus_Checked)//钥匙状态
         {
             // Only "pressed" is shown; the other children keep their current state.
             gameObject.transform.Find("pressed").gameObject.SetActive(true);
         }
-        else if (type == 3)//开左锁状态
+        else if (type == ModleBtnStatus.ModleBtnStatus_Normal_On)//开左锁状态
         {
             gameObject.transform.Find("pressed").gameObject.SetActive(false);
             gameObject.transform.Find("lock").gameObject.SetActive(false);

@@ -43,12 +43,12 @@ public class ResultViews : LuaMonobehaviour
     // and the theme is saved as complete.
     if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentLevel() >= ControlsBase<DataControl>.Instance.GetInfoLevel(ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme(), ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle()) - 1 && this.m_NextBtn != null)
     {
-      if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() < 3)
+      if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() < GameModleType.MODLE_MEMORY)
       {
         // Only modes 1 and 2 get a new label. Any other mode below 3 keeps the prefab's text.
-        if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() == 1)
+        if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() == GameModleType.MODLE_COMMON)
           this.m_NextBtn.transform.Find("Text").GetComponent<Text>().text = ControlsBase<UserBaseInfoControl>.Instance.getLanguageStr(61);
-        else if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() == 2)
+        else if (ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle() == GameModleType.MODLE_COLOR)
           this.m_NextBtn.transform.Find("Text").GetComponent<Text>().text = ControlsBase<UserBaseInfoControl>.Instance.getLanguageStr(62);
         this.m_NextBtn.GetComponent<Button>().onClick.AddListener(() =>
         {

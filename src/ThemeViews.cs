@@ -42,7 +42,7 @@ public class ThemeViews : LuaMonobehaviour {
     public GameObject m_ZanEffect;
 
     public ThemeViews() {
-        m_Model = 1;
+        m_Model = GameModleType.MODLE_COMMON;
     }
 
     private static ThemeViews myInstance;
