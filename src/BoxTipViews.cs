@@ -43,15 +43,15 @@ public class BoxTipViews : LuaMonobehaviour
         // With no matching record, no keys are awarded and the text keeps its prefab value.
         if(info.Count > 0)
         {
-            int m_minTime = info[0].time;
+            int time = info[0].time;
             
             // Play times 1 to 4 map to m_times[time - 1], e.g. time 2 gives 4 keys; 5 or more
             // gives m_times[4], 1 key.
-            if (m_minTime < 5)
+            if (time < 5)
             {
-                m_KeyNum.text = "x" + m_times[m_minTime - 1];
+                m_KeyNum.text = "x" + m_times[time - 1];
                 // This runs from Start, so keys are added each time the view is created.
-                ControlsBase<UserBaseInfoControl>.Instance.AddKeyProp(m_times[m_minTime - 1]);
+                ControlsBase<UserBaseInfoControl>.Instance.AddKeyProp(m_times[time - 1]);
             }
             else
             {

@@ -16,7 +16,7 @@ public class GamePressed : MonoBehaviour {
 		EventTrigger.Entry entry = new EventTrigger.Entry ();
 		entry.eventID = EventTriggerType.PointerClick;
 
-		UnityAction<BaseEventData> call = new UnityAction<BaseEventData>(M);
+		UnityAction<BaseEventData> call = new UnityAction<BaseEventData>(OnPressed);
 		entry.callback = new EventTrigger.TriggerEvent ();
 		entry.callback.AddListener (call);
 
@@ -27,7 +27,7 @@ public class GamePressed : MonoBehaviour {
 
 	}
 
-	void M(BaseEventData pointData)
+	void OnPressed(BaseEventData pointData)
 	{
 		// Reports the tap at the input module's mouse position, against the grandparent transform.
 		GameViews.Instance.AddFindError (transform.parent.parent, pointData.currentInputModule.input.mousePosition);

@@ -170,20 +170,20 @@ public class HallViews : LuaMonobehaviour
             {
                 for (int i = 0; i < 3; i++)
                 {
-                    int m_level = 0;
+                    int levelCount = 0;
                     if (i == 0)
                     {
-                        m_level = ControlsBase<UserBaseInfoControl>.Instance.getInfoData()[theme].common;
+                        levelCount = ControlsBase<UserBaseInfoControl>.Instance.getInfoData()[theme].common;
                     }
                     else if (i == 1)
                     {
-                        m_level = ControlsBase<UserBaseInfoControl>.Instance.getInfoData()[theme].color;
+                        levelCount = ControlsBase<UserBaseInfoControl>.Instance.getInfoData()[theme].color;
                     }
                     else if (i == 2)
                     {
-                        m_level = ControlsBase<UserBaseInfoControl>.Instance.getInfoData()[theme].memory;
+                        levelCount = ControlsBase<UserBaseInfoControl>.Instance.getInfoData()[theme].memory;
                     }
-                    for (int l = 0; l < m_level; l++)
+                    for (int l = 0; l < levelCount; l++)
                     {
                         GamePlayTime gptime = new GamePlayTime();
                         gptime.theme = theme + 1;
@@ -539,11 +539,11 @@ public class HallViews : LuaMonobehaviour
     /// <summary>
     /// 大厅主题移动
     /// </summary>
-    /// <param name="ytpe">1、主题，2、大厅滑动，3、设置，4：设置返回</param>
-    public void HallThemeMove(int ytpe)
+    /// <param name="type">1、主题，2、大厅滑动，3、设置，4：设置返回</param>
+    public void HallThemeMove(int type)
     {
 
-        switch (ytpe)
+        switch (type)
         {
             case 1:
                 // The hall shifts 180 left while the theme view slides over it. Case 2 sends the

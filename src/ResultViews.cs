@@ -33,10 +33,10 @@ public class ResultViews : LuaMonobehaviour
     // their "complete" mark, so with 5 levels and current level 2, dots 0–2 show as complete.
     for (int index = 0; index < ControlsBase<DataControl>.Instance.GetInfoLevel(ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme(), ControlsBase<UserBaseInfoControl>.Instance.getCurrentModle()); ++index)
     {
-      GameObject gameObject = UnityEngine.Object.Instantiate(ResourcesLoad.Load("Prefab/Game/dian"), UnityEngine.Vector3.zero, Quaternion.identity) as GameObject;
+      GameObject dot = UnityEngine.Object.Instantiate(ResourcesLoad.Load("Prefab/Game/dian"), UnityEngine.Vector3.zero, Quaternion.identity) as GameObject;
       if (index > ControlsBase<UserBaseInfoControl>.Instance.getCurrentLevel())
-        gameObject.transform.Find("complete").gameObject.SetActive(false);
-      gameObject.transform.SetParent(this.m_PassParent.transform, false);
+        dot.transform.Find("complete").gameObject.SetActive(false);
+      dot.transform.SetParent(this.m_PassParent.transform, false);
     }
     // The last level of the mode is reached when the current level is at least the level count
     // minus 1. Below mode 3, Next moves on to the next mode. At mode 3 or above, Next is hidden
@@ -192,9 +192,9 @@ public class ResultViews : LuaMonobehaviour
     {
       // The key reward is indexed by the number of earlier claims for this level: the first claim
       // gives 10, then 4, 3, 2, and 1 from the fifth claim on.
-      int[] numArray = new int[5]{ 10, 4, 3, 2, 1 };
-      Umeng.GA.Bonus("key", numArray[Math.Min(list[0].time, 4)], 1.0, Umeng.GA.BonusSource.宝箱钥匙奖励);
-      Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventEarnVirtualCurrency, new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterVirtualCurrencyName, "key"), new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, numArray[Math.Min(list[0].time, 4)]));
+      int[] keyRewards = new int[5]{ 10, 4, 3, 2, 1 };
+      Umeng.GA.Bonus("key", keyRewards[Math.Min(list[0].time, 4)], 1.0, Umeng.GA.BonusSource.宝箱钥匙奖励);
+      Firebase.Analytics.FirebaseAnalytics.LogEvent(Firebase.Analytics.FirebaseAnalytics.EventEarnVirtualCurrency, new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterVirtualCurrencyName, "key"), new Firebase.Analytics.Parameter(Firebase.Analytics.FirebaseAnalytics.ParameterValue, keyRewards[Math.Min(list[0].time, 4)]));
       ControlsBase<SDKShowAds>.Instance.isShowAds(4);
       // The claim count is raised after logging, so both analytics calls report the amount just
       // granted.

@@ -159,9 +159,9 @@ public class SettingViews : LuaMonobehaviour
         // AndroidJavaClass needs an Android player, so the store intent is skipped in the editor.
         if (!Application.isEditor)
         {
-            AndroidJavaClass up = new AndroidJavaClass("android.content.Intent");
+            AndroidJavaClass intentClass = new AndroidJavaClass("android.content.Intent");
             AndroidJavaObject intent = new AndroidJavaObject("android.content.Intent");
-            intent.Call<AndroidJavaObject>("setAction", up.GetStatic<string>("ACTION_VIEW"));
+            intent.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_VIEW"));
             AndroidJavaClass uri = new AndroidJavaClass("android.net.Uri");
             AndroidJavaObject url = uri.CallStatic<AndroidJavaObject>("parse", "market://details?id=" + appPkg);
             intent.Call<AndroidJavaObject>("setData", url);

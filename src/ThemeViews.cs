@@ -38,7 +38,7 @@ public class ThemeViews : LuaMonobehaviour {
     public bool m_IsThemeView;
     public Transform m_Introduce;
     private Dictionary<int, GameObject> m_GameObjectDir = new Dictionary<int, GameObject>();
-    private bool m_IsClikcGood;
+    private bool m_IsClickGood;
     public GameObject m_ZanEffect;
 
     public ThemeViews() {
@@ -77,7 +77,7 @@ public class ThemeViews : LuaMonobehaviour {
         LevelLayoutGrounp(m_Model);
         m_IsThemeView = true;
         Introduce();
-        m_IsClikcGood = false;
+        m_IsClickGood = false;
         double X = 24;
         var Y = 0.2899*X*X*X*X - 6.475*X*X*X + 95.823*X*X + 116.41*X + 1628.2;
         MyDebug.Log("Y==========" + Y);
@@ -120,14 +120,14 @@ public class ThemeViews : LuaMonobehaviour {
     }
 
     public void onClickGoode(int status) {
-        if (m_IsClikcGood) {
+        if (m_IsClickGood) {
             return;
         }
 
         if (Application.internetReachability == NetworkReachability.NotReachable) {
             return;
         }
-        m_IsClikcGood = true;
+        m_IsClickGood = true;
         HTTPRequest request = new HTTPRequest(
             new Uri(AppConst.CheckUpdate_Url),
             HTTPMethods.Post, OnRequestFinished);
@@ -151,7 +151,7 @@ public class ThemeViews : LuaMonobehaviour {
     }
 
     private void OnRequestFinished(HTTPRequest request, HTTPResponse response) {
-        m_IsClikcGood = false;
+        m_IsClickGood = false;
         if (response != null && response.StatusCode == 200) {
             HttpChangeStatu statu = JsonUtility.FromJson<HttpChangeStatu>(TextUtil.DataToData(response.DataAsText));
             if (statu.cmd == 2002 && (statu.themeid == ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme() + 1)) {
@@ -298,7 +298,7 @@ public class ThemeViews : LuaMonobehaviour {
     }
 
     // 未解锁关卡，屏蔽操作
-    public void LockTip(int x) {
+    public void LockTip(int level) {
         if (!GameSet.m_gameTipState) {
             return;
         }
@@ -310,7 +310,7 @@ public class ThemeViews : LuaMonobehaviour {
                     GameObject;
             SecondUI.SetActive(true);
             prefab.SetActive(true);
-            var ts = -UnityEngine.Screen.height * (720f / UnityEngine.Screen.width) - 385.0f - 222 * (x - 1);
+            var ts = -UnityEngine.Screen.height * (720f / UnityEngine.Screen.width) - 385.0f - 222 * (level - 1);
             var vec = m_LevelContent.GetComponent<RectTransform>().localPosition;
             float h = ts + vec.y;
             prefab.transform.Find("Image").localPosition = new Vector3(0, h, 0);
@@ -349,30 +349,30 @@ public class ThemeViews : LuaMonobehaviour {
         });
     }
 
-    public void clickChanggeModelBtn(int m_num) {
-        if ((m_num == GameModleType.MODLE_COLOR && m_ThisThemeInfo.color <= 0) ||
-            (m_num == GameModleType.MODLE_MEMORY && m_ThisThemeInfo.memory <= 0)) {
+    public void clickChanggeModelBtn(int model) {
+        if ((model == GameModleType.MODLE_COLOR && m_ThisThemeInfo.color <= 0) ||
+            (model == GameModleType.MODLE_MEMORY && m_ThisThemeInfo.memory <= 0)) {
                 if (!GameSet.m_gameTipState) {
                     return;
                 }
-                if (m_num == GameModleType.MODLE_COLOR) {
+                if (model == GameModleType.MODLE_COLOR) {
                     ControlsBase<PopDialogControl>.Instance.popSecPageDialog("Prefab/Tip/colorTip" + ControlsBase<UserBaseInfoControl>.Instance.getLanguage());
                 }
-                if (m_num == GameModleType.MODLE_MEMORY) {
+                if (model == GameModleType.MODLE_MEMORY) {
                     ControlsBase<PopDialogControl>.Instance.popSecPageDialog("Prefab/Tip/memoryTip" + ControlsBase<UserBaseInfoControl>.Instance.getLanguage());
                 }
                 return;
             }
-        if ((Util.Singleton<LocalDataManager>.Instance.getBoolValue(LocalDataDefine.LOCAL_KEY_COLOR, true) && m_num == GameModleType.MODLE_COLOR)) {
+        if ((Util.Singleton<LocalDataManager>.Instance.getBoolValue(LocalDataDefine.LOCAL_KEY_COLOR, true) && model == GameModleType.MODLE_COLOR)) {
             Util.Singleton<LocalDataManager>.Instance.setBoolValue(LocalDataDefine.LOCAL_KEY_COLOR, false);
             ControlsBase<PopDialogControl>.Instance.popSecPageDialog("Prefab/Guild/colorGuildTip");
         }
-        if ((Util.Singleton<LocalDataManager>.Instance.getBoolValue(LocalDataDefine.LOCAL_KEY_MEMORY, true) && m_num == GameModleType.MODLE_MEMORY)) {
+        if ((Util.Singleton<LocalDataManager>.Instance.getBoolValue(LocalDataDefine.LOCAL_KEY_MEMORY, true) && model == GameModleType.MODLE_MEMORY)) {
             Util.Singleton<LocalDataManager>.Instance.setBoolValue(LocalDataDefine.LOCAL_KEY_MEMORY, false);
             ControlsBase<PopDialogControl>.Instance.popSecPageDialog("Prefab/Guild/memoryGuildTip");
         }
-        m_Model = m_num;
-        LevelLayoutGrounp(m_num);
+        m_Model = model;
+        LevelLayoutGrounp(model);
     }
 
     public void ChanggeModelBtn(int type) {
