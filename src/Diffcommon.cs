@@ -21,13 +21,11 @@ public class Diffcommon : LuaMonobehaviour {
 	public Dictionary<int, bool> m_ResultDic = new Dictionary<int, bool>();
 
 	void Start() {
-		int num = m_TuOneDiffList.Count;
-
 		MyDebug.Log ("m_DiffNum:" + m_DiffNum);
 		// Each pass hides and removes one random pair by a shared index, so both lists must match
 		// in order and length. With 8 entries and m_DiffNum 5, three pairs go; none go if the
 		// count is already at or below m_DiffNum.
-		for (int i = num; i > m_DiffNum; i--) {
+		for (int i = m_TuOneDiffList.Count; i > m_DiffNum; i--) {
 			int x = UnityEngine.Random.Range (0, i);
 
 			MyDebug.Log ("x:" + x);

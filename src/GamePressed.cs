@@ -16,9 +16,8 @@ public class GamePressed : MonoBehaviour {
 		EventTrigger.Entry entry = new EventTrigger.Entry ();
 		entry.eventID = EventTriggerType.PointerClick;
 
-		UnityAction<BaseEventData> call = new UnityAction<BaseEventData>(OnPressed);
 		entry.callback = new EventTrigger.TriggerEvent ();
-		entry.callback.AddListener (call);
+		entry.callback.AddListener (OnPressed);
 
 		trigger.triggers.Add (entry);
 	}

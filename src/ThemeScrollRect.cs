@@ -32,8 +32,6 @@ public class ThemeScrollRect : MonoBehaviour,IBeginDragHandler, IEndDragHandler,
   
     public void OnEndDrag(PointerEventData eventData)
     {
-        Vector2 pos = scrollRect.normalizedPosition;
-
         // The logged value is the release point minus the press point. A press at (100,200)
         // released at (40,200) logs (-60,0).
         Debug.Log("hhhhhhhhhhhhh:" + (eventData.position - eventData.pressPosition));

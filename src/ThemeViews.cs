@@ -131,7 +131,7 @@ public class ThemeViews : LuaMonobehaviour {
         HTTPRequest request = new HTTPRequest(
             new Uri(AppConst.CheckUpdate_Url),
             HTTPMethods.Post, OnRequestFinished);
-        HttpLikeStatu temp = new HttpLikeStatu {
+        HttpLikeStatu likeStatu = new HttpLikeStatu {
             cmd = "2002",
             themeid = (ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme() + 1) + "",
             machineCode = SystemInfo.deviceUniqueIdentifier,
@@ -144,8 +144,7 @@ public class ThemeViews : LuaMonobehaviour {
                     + (ControlsBase<UserBaseInfoControl>.Instance.getCurrentTheme() + 1) + "" +
                     "YOUR_SIGN_KEY").ToUpper()
         };
-        var Json = JsonUtility.ToJson(temp);
-        request.RawData = System.Text.Encoding.UTF8.GetBytes(Json);
+        request.RawData = System.Text.Encoding.UTF8.GetBytes(JsonUtility.ToJson(likeStatu));
         request.SetHeader("Content-Type", "application/json");
         request.Send();
     }
@@ -302,8 +301,7 @@ public class ThemeViews : LuaMonobehaviour {
         if (!GameSet.m_gameTipState) {
             return;
         }
-        GameObject SecondUI = null;
-        SecondUI = GameObject.Find("Second_UI");
+        GameObject SecondUI = GameObject.Find("Second_UI");
         if (SecondUI != null) {
             GameObject prefab =
                 Instantiate(ResourcesLoad.Load("Prefab/Tip/lockTip" + ControlsBase<UserBaseInfoControl>.Instance.getLanguage()), Vector3.zero, Quaternion.identity) as
@@ -421,8 +419,7 @@ public class ThemeViews : LuaMonobehaviour {
         if (UnityEngine.Input.touchCount == 1) { // 这里先做单点处理
             if (UnityEngine.Input.touches[0].phase == TouchPhase.Began) {
                 m_BeganPt = UnityEngine.Input.touches[0].position;
-                var temp = UnityEngine.Input.touches[0].position;
-                float realValue = temp.x * (720f / UnityEngine.Screen.width);
+                float realValue = UnityEngine.Input.touches[0].position.x * (720f / UnityEngine.Screen.width);
                 if (realValue <= 120f) {
                     isMoveing = true;
                 } else {
@@ -430,8 +427,7 @@ public class ThemeViews : LuaMonobehaviour {
                 }
             } else if (UnityEngine.Input.touches[0].phase == TouchPhase.Moved && isMoveing) {
                 m_LevelContent.transform.parent.GetComponent<ScrollRect>().vertical = false;
-                var temp = UnityEngine.Input.touches[0].position;
-                float realValue = temp.x * (720f / UnityEngine.Screen.width);
+                float realValue = UnityEngine.Input.touches[0].position.x * (720f / UnityEngine.Screen.width);
                 HallViews.Instance.m_HallViews.GetComponent<RectTransform>().DOLocalMoveX(-180 + realValue / 4f, 0.1f);
                 HallViews.Instance.m_ThemeViews.GetComponent<RectTransform>().DOLocalMoveX(realValue, 0.1f);
             } else if (UnityEngine.Input.touches[0].phase == TouchPhase.Ended && isMoveing) {
@@ -444,8 +440,7 @@ public class ThemeViews : LuaMonobehaviour {
                     m_LevelContent.transform.parent.GetComponent<ScrollRect>().vertical = true;
                     return;
                 }
-                var temp = UnityEngine.Input.touches[0].position;
-                float realValue = temp.x * (720f / UnityEngine.Screen.width);
+                float realValue = UnityEngine.Input.touches[0].position.x * (720f / UnityEngine.Screen.width);
                 if (realValue > 360) {
                     HallViews.Instance.m_HallViews.GetComponent<RectTransform>().DOLocalMoveX(0, 0.15f);
                     HallViews.Instance.m_ThemeViews.GetComponent<RectTransform>().DOLocalMoveX(720, 0.15f).OnComplete(() => {
