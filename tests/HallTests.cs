@@ -64,7 +64,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job01_HallShowsThemesKeysAndMenuSeedsRecordsAndAsksOnTheThirdStart()
+    public void HallShowsThemesKeysAndMenuSeedsRecordsAndAsksOnTheThirdStart()
     {
         Load("SeekHall");
         Assert.Equal("Forest Walk", Text(Cards + "theme_item_1(Clone)/name"));
@@ -85,7 +85,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job02_ContinuePromptResumesTheLastUnfinishedLevel()
+    public void ContinuePromptResumesTheLastUnfinishedLevel()
     {
         Load("SeekHall");
         OpenTheme(1);
@@ -103,7 +103,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job03_KeysUnlockAThemeOrTellHowManyAreMissing()
+    public void KeysUnlockAThemeOrTellHowManyAreMissing()
     {
         Load("SeekHall");
         OpenTheme(2);
@@ -124,7 +124,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job04_ThemeLevelsByModeWithTipsGuidesAndWaysBack()
+    public void ThemeLevelsByModeWithTipsGuidesAndWaysBack()
     {
         User.AddKeyProp(10);
         Load("SeekHall");
@@ -183,7 +183,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job05_LikeAndUnlikeAThemeThroughTheServer()
+    public void LikeAndUnlikeAThemeThroughTheServer()
     {
         SeekServer server = Serve();
         try
@@ -220,7 +220,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job17_SettingsAreSavedAppliedAndKeptWithAboutHelpAndRate()
+    public void SettingsAreSavedAppliedAndKeptWithAboutHelpAndRate()
     {
         Load("SeekHall");
         Tap("Canvas/Hall/setting");
@@ -261,7 +261,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job18_ShopsByTypeAnswerUnpaidAndOfferFreeAds()
+    public void ShopsByTypeAnswerUnpaidAndOfferFreeAds()
     {
         string Shop(string name)
         {
@@ -307,7 +307,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job19_TipsCloseByTimeOrTapAndQuickStartOffersAdRemoval()
+    public void TipsCloseByTimeOrTapAndQuickStartOffersAdRemoval()
     {
         Load("SeekHall");
         Tap("Canvas/Hall/healthtip");
@@ -324,7 +324,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job20_BackKeyClosesTheNewestPopupThenTheThemeOrSettings()
+    public void BackKeyClosesTheNewestPopupThenTheThemeOrSettings()
     {
         Load("SeekHall");
         OpenTheme(2);
@@ -351,7 +351,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Job21_HealthComesBackOnePointPerPeriod()
+    public void HealthComesBackOnePointPerPeriod()
     {
         Load("SeekHall");
         OpenTheme(1);
@@ -369,7 +369,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Rule_ExactlyEnoughKeysUnlockOneFewerDoesNot()
+    public void ExactlyEnoughKeysUnlockOneFewerDoesNot()
     {
         User.AddKeyProp(9);
         Load("SeekHall");
@@ -386,7 +386,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Rule_PaidPurchasesGrantTheShownAmountOfEachTier()
+    public void PaidPurchasesGrantTheShownAmountOfEachTier()
     {
         UnityPurchasing.TestAnswersPaid = true;
         Load("SeekHall");
@@ -411,7 +411,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Rule_HealthRecoveryKeepsPartPeriodsStopsAtTheMaxAndRestartsOnSpending()
+    public void HealthRecoveryKeepsPartPeriodsStopsAtTheMaxAndRestartsOnSpending()
     {
         PlayerPrefs.SetInt(LocalDataDefine.LOCAL_KEY_HEALTH, 2);
         PlayerPrefs.SetString(LocalDataDefine.LOCAL_KEY_HEALTH_TIME, TimeUtil.GetTimeStamp().ToString());
@@ -432,7 +432,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Rule_SettingsSurviveARestartIntoTheGame()
+    public void SettingsSurviveARestartIntoTheGame()
     {
         Load("SeekHall");
         Tap("Canvas/Setting/music");
@@ -452,7 +452,7 @@ public class HallTests : GameTest
     }
 
     [Fact]
-    public void Rule_LoginCounterAsksOnceAndSkipsReturnsFromAGame()
+    public void LoginCounterAsksOnceAndSkipsReturnsFromAGame()
     {
         Load("SeekHall");
         OpenTheme(1);

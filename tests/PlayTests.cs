@@ -37,7 +37,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job06_StartingALevelCostsHealthPlaysReadyGoAndMusicAndNeedsHealth()
+    public void StartingALevelCostsHealthPlaysReadyGoAndMusicAndNeedsHealth()
     {
         Load("SeekHall");
         OpenTheme(1);
@@ -62,7 +62,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job07_FindingEveryDifferenceWinsAndUnlocksTheNextLevel()
+    public void FindingEveryDifferenceWinsAndUnlocksTheNextLevel()
     {
         Load("SeekHall");
         OpenTheme(1);
@@ -76,7 +76,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job08_AWrongTapShakesCostsFiveSecondsVibratesWhenOnAndMarksTheError()
+    public void AWrongTapShakesCostsFiveSecondsVibratesWhenOnAndMarksTheError()
     {
         StartLevel();
         float before = Fill();
@@ -94,7 +94,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job09_RunningOutOfTimeShowsTimeUpThenTheLosePanel()
+    public void RunningOutOfTimeShowsTimeUpThenTheLosePanel()
     {
         PlayerPrefs.SetInt(LocalDataDefine.LOCAL_FIRSTPLAYICE, 0);
         StartLevel();
@@ -110,7 +110,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job10_MemoryModeMemorizesFlipsAfterThirtySecondsThenFindsOnTheSecondPicture()
+    public void MemoryModeMemorizesFlipsAfterThirtySecondsThenFindsOnTheSecondPicture()
     {
         PlayerPrefs.SetString(LocalDataDefine.LOCAL_INFODATA, "[{\"common\":2,\"color\":1,\"memory\":1},{\"common\":1}]");
         Load("SeekHall");
@@ -132,7 +132,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job11_TheFindPropRevealsDifferencesAndOpensTheShopWhenNoneAreLeft()
+    public void TheFindPropRevealsDifferencesAndOpensTheShopWhenNoneAreLeft()
     {
         StartLevel();
         for (int i = 0; i < 3; i++)
@@ -151,7 +151,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job12_IceFreezesTheClockWithACountdownAndTheIceTutorialComesOnce()
+    public void IceFreezesTheClockWithACountdownAndTheIceTutorialComesOnce()
     {
         StartLevel();
         Tap("Canvas/ice");
@@ -180,7 +180,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job13_TheFindTipComesAfterFourteenSecondsWithoutAFind()
+    public void TheFindTipComesAfterFourteenSecondsWithoutAFind()
     {
         StartLevel();
         Wait(10);
@@ -192,7 +192,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job14_ThePauseMenuStopsTheClockAndContinuesOrGoesBackToTheTheme()
+    public void ThePauseMenuStopsTheClockAndContinuesOrGoesBackToTheTheme()
     {
         StartLevel();
         Tap("Canvas/menu");
@@ -213,7 +213,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job15_TheResultPanelShowsDotsAndLeadsOnToTheLastModeAndCompletesTheTheme()
+    public void TheResultPanelShowsDotsAndLeadsOnToTheLastModeAndCompletesTheTheme()
     {
         string win = Second + "Result_win(Clone)/";
         Func<string> dots = () => string.Concat(Enumerable.Range(0, Find(win + "pass").transform.childCount)
@@ -257,7 +257,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job16_TheTreasureBoxGivesKeys()
+    public void TheTreasureBoxGivesKeys()
     {
         StartLevel();
         Win();
@@ -268,7 +268,7 @@ public class PlayTests : GameTest
     }
 
     [Fact]
-    public void Job22_ReviveAfterALossGivesTheFullTimeBackAndTheLevelCanStillBeWon()
+    public void ReviveAfterALossGivesTheFullTimeBackAndTheLevelCanStillBeWon()
     {
         PlayerPrefs.SetInt(LocalDataDefine.LOCAL_FIRSTPLAYICE, 0);
         StartLevel();
